@@ -271,7 +271,9 @@ public class CheckPoints_Missions_Manager : MonoBehaviour {
 		CountdownTimer.Instance.runTimer = true;
 
 		quitMission.gameObject.SetActive(true);
-		// A new listener is added on every mission start, and earlier ones are never removed.
+		// Listeners are cleared first because this runs on every start, and stacking would call
+		// QuitMission several times.
+		quitMission.onClick.RemoveAllListeners();
 		quitMission.onClick.AddListener(() => {QuitMission();});
 	}
 
@@ -287,14 +289,16 @@ public class CheckPoints_Missions_Manager : MonoBehaviour {
 		FailMissionContainer.SetActive(false);
 		StartMissionContainer.SetActive(false);
 
-		missionTitleText.text = string.Format("{0} {1} {2}", "Checkpoints", (activeMissionID + 1), "Completed!");
+		missionTitleTextFinish.text = string.Format("{0} {1} {2}", "Checkpoints", (activeMissionID + 1), "Completed!");
 		rewardAmountText.text = string.Format("{0} {1}", "$", missionReward[activeMissionID].ToString("###,###,###,###"));
 		// Example: a reward of 1000 shows as "$ 1,000" on CLAIM and "$ 2,000" on CLAIM 2X.
 		doubleRewardAmountText.text = string.Format("{0} {1}", "$", (missionReward[activeMissionID] * 2).ToString("###,###,###,###"));
 
 		checkpointsCanvas.GetComponent<Canvas>().enabled = true;
 
-		// Listeners pile up each time the window is shown.
+		// Buttons are rebound on every show so they act on the current mission ID.
+		claimRewardButton.onClick.RemoveAllListeners();
+		claimDoubleRewardButton.onClick.RemoveAllListeners();
 		claimRewardButton.onClick.AddListener(() => {GetMissionReward();});
 		claimDoubleRewardButton.onClick.AddListener(() => {GetDoubleReward();});
 
@@ -324,6 +328,9 @@ public class CheckPoints_Missions_Manager : MonoBehaviour {
 
 		checkpointsCanvas.GetComponent<Canvas>().enabled = true;
 
+		failedMoreTimeButton.onClick.RemoveAllListeners();
+		failedRestartButton.onClick.RemoveAllListeners();
+		failedQuitButton.onClick.RemoveAllListeners();
 		failedMoreTimeButton.onClick.AddListener(() => {MoreTimeAds();});
 		failedRestartButton.onClick.AddListener(() => {RestartMission();});
 		failedQuitButton.onClick.AddListener(() => {QuitMission();});

@@ -30,8 +30,9 @@ public class Checkpoints_Start : MonoBehaviour {
 			if (obj.gameObject.tag == "Player")
 			{
 				CheckPoints_Missions_Manager.Instance.ShowStartMissionUI(checkpointMissionId);
-				// Every entry adds one more listener, and none are removed, so one press can start
-				// the mission more than once, or start missions of other starters entered before.
+				// The previous starter's listener is replaced so the button starts only this
+				// mission.
+				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.RemoveAllListeners();
 				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.AddListener(() => { CheckPoints_Missions_Manager.Instance.StartMission(checkpointMissionId); isTriggered = false; });
 
 				AudioSource tickSound = GetComponent<AudioSource>();
@@ -44,6 +45,7 @@ public class Checkpoints_Start : MonoBehaviour {
 			else if (obj.gameObject.tag == "Vehicle" && obj.gameObject.transform.root.gameObject.GetComponent<AIVehicle>().vehicleStatus == VehicleStatus.Player) // we check first if it is a Vehicle and, if so, is the Player's one (not AI).
 			{
 				CheckPoints_Missions_Manager.Instance.ShowStartMissionUI(checkpointMissionId);
+				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.RemoveAllListeners();
 				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.AddListener(() => { CheckPoints_Missions_Manager.Instance.StartMission(checkpointMissionId); isTriggered = false; });
 
 				AudioSource tickSound = GetComponent<AudioSource>();

@@ -231,8 +231,8 @@ public class CollectCoins_Missions_Manager : MonoBehaviour {
 		FinishMissionContainer.SetActive (true);
 		FailMissionContainer.SetActive (false);
 		StartMissionContainer.SetActive (false);
-		missionTitleText.text = string.Format ("{0} {1} {2}", "Mission", activeMissionID + 1, "Completed!");
-		Debug.Log (" missionTitleText.text CHANGED TO:  " + missionTitleText.text);
+		missionTitleTextFinish.text = string.Format ("{0} {1} {2}", "Mission", activeMissionID + 1, "Completed!");
+		Debug.Log (" missionTitleTextFinish.text CHANGED TO:  " + missionTitleTextFinish.text);
 		rewardAmountText.text = string.Format ("{0} {1}", "$", (missionReward[activeMissionID]).ToString ("###,###,###,###"));
 		doubleRewardAmountText.text = string.Format ("{0} {1}", "$", (missionReward[activeMissionID]*2).ToString ("###,###,###,###"));
 		missionsCanvas.GetComponent<Canvas> ().enabled = true;
