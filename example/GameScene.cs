@@ -262,11 +262,10 @@ public class GameScene
 		case "enter":
 		case "exit":
 			Collider who = words.Length < 3 ? player : words[2] == "car" ? playerCar : words[2] == "ai" ? aiCar : null;
-			GameObject trigger = Active (name);
 			if (who == null) {
 				Console.WriteLine ("who enters: nobody named (on foot), car or ai");
-			} else if (trigger) {
-				trigger.SendMessage (words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", who);
+			} else if (Active (name)) {
+				Active (name).SendMessage (words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", who);
 			}
 			break;
 		case "click":
@@ -305,6 +304,9 @@ public class GameScene
 			}
 			break;
 		case "show":
+			if (name != null && !Active (name)) {
+				break;
+			}
 			foreach (GameObject obj in name == null ? roots : new List<GameObject> { Active (name) }) {
 				Print (obj, 0);
 			}
@@ -352,7 +354,7 @@ public class GameScene
 	// Prints the active objects as an indented tree, with what each shows.
 	void Print (GameObject obj, int depth)
 	{
-		if (!obj || !obj.activeSelf) {
+		if (!obj.activeSelf) {
 			return;
 		}
 		string line = new string (' ', depth * 2) + obj.name;
