@@ -262,10 +262,11 @@ public class GameScene
 		case "enter":
 		case "exit":
 			Collider who = words.Length < 3 ? player : words[2] == "car" ? playerCar : words[2] == "ai" ? aiCar : null;
+			GameObject trigger = who == null ? null : Active (name);
 			if (who == null) {
 				Console.WriteLine ("who enters: nobody named (on foot), car or ai");
-			} else if (Active (name)) {
-				Active (name).SendMessage (words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", who);
+			} else if (trigger) {
+				trigger.SendMessage (words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", who);
 			}
 			break;
 		case "click":
@@ -304,10 +305,11 @@ public class GameScene
 			}
 			break;
 		case "show":
-			if (name != null && !Active (name)) {
+			GameObject shown = name == null ? null : Active (name);
+			if (name != null && !shown) {
 				break;
 			}
-			foreach (GameObject obj in name == null ? roots : new List<GameObject> { Active (name) }) {
+			foreach (GameObject obj in shown ? new List<GameObject> { shown } : roots) {
 				Print (obj, 0);
 			}
 			Console.WriteLine ("money: " + SaveManager.Instance.state.money + ", timeScale: " + Time.timeScale + ", scene: " + SceneManager.GetActiveScene ().name);
