@@ -64,14 +64,12 @@ public class Checkpoints_Start : MonoBehaviour {
 		{
 			if (obj.gameObject.tag == "Player")
 			{
-				// Waits 1 second (not two, whatever the method's name says) before hiding the
-				// window.
-				StartCoroutine(HideWindowAfterTwoSec());					// We delay the hiding of the UI for one second, so the player doesn't accidentally click on the END button when hiding it
+				StartCoroutine(HideWindowAfterOneSec());					// We delay the hiding of the UI for one second, so the player doesn't accidentally click on the END button when hiding it
 
 			}
 			else if (obj.gameObject.tag == "Vehicle" && obj.gameObject.transform.root.gameObject.GetComponent<AIVehicle>().vehicleStatus == VehicleStatus.Player) // we check first if it is a Vehicle and, if so, is the Player's one (not AI).
 			{
-				StartCoroutine(HideWindowAfterTwoSec());					// We delay the hiding of the UI for one second, so the player doesn't accidentally click on the END button when hiding it
+				StartCoroutine(HideWindowAfterOneSec());					// We delay the hiding of the UI for one second, so the player doesn't accidentally click on the END button when hiding it
 
 			}
 
@@ -83,7 +81,7 @@ public class Checkpoints_Start : MonoBehaviour {
 	/// <summary>
 	/// Waits in scaled time, so it stalls while the game is paused.
 	/// </summary>
-	IEnumerator HideWindowAfterTwoSec()
+	IEnumerator HideWindowAfterOneSec()
 	{
 		yield return new WaitForSeconds(1f);
 		CheckPoints_Missions_Manager.Instance.HideStartMissionUI();

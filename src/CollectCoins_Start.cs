@@ -74,20 +74,20 @@ public class CollectCoins_Start : MonoBehaviour {
 	void OnTriggerExit(Collider obj){
 		if (isTriggered) {
 			if (obj.gameObject.tag == "Player") {
-				StartCoroutine(HideWindowAfterTwoSec());
+				StartCoroutine(HideWindowAfterOneSec());
 			} else if (obj.gameObject.tag == "Vehicle") {
 				GameObject vehicle = obj.gameObject.transform.root.gameObject;
 				if (vehicle.GetComponent<AIVehicle> ().vehicleStatus == VehicleStatus.Player) {//if player is controller
-					StartCoroutine(HideWindowAfterTwoSec());
+					StartCoroutine(HideWindowAfterOneSec());
 				}
 			}
 		}
 	}
 
 	/// <summary>
-	/// Despite its name this waits one second, in scaled time.
+	/// Waits one second, in scaled time.
 	/// </summary>
-	IEnumerator HideWindowAfterTwoSec(){
+	IEnumerator HideWindowAfterOneSec(){
 		yield return new WaitForSeconds (1);
 		CollectCoins_Missions_Manager.Instance.HideStartMissionUI ();
 		isTriggered = false;
