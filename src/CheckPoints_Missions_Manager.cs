@@ -406,7 +406,7 @@ public class CheckPoints_Missions_Manager : MonoBehaviour {
 		}
 		else if (Advertisements.Instance.IsRewardVideoAvailable())
 		{
-			Advertisements.Instance.ShowRewardedVideo(MoreTimeVideoCompleteCash);
+			Advertisements.Instance.ShowRewardedVideo(MoreTimeVideoComplete);
 		}
 		else if (noVideosAvailablePanel)
 		{
@@ -417,7 +417,7 @@ public class CheckPoints_Missions_Manager : MonoBehaviour {
 	/// <summary>
 	/// Extra time is given only when the ad was watched to the end.
 	/// </summary>
-	void MoreTimeVideoCompleteCash(bool completed)
+	void MoreTimeVideoComplete(bool completed)
 	{
 		if (completed)
 		{

@@ -352,7 +352,7 @@ public class CollectCoins_Missions_Manager : MonoBehaviour {
 			}
 		} else {
 			if (Advertisements.Instance.IsRewardVideoAvailable ()) {
-				Advertisements.Instance.ShowRewardedVideo (MoreTimeVideoCompleteCash);
+				Advertisements.Instance.ShowRewardedVideo (MoreTimeVideoComplete);
 			} else { //internet is on but no available video or any other problem
 				if (noVideosAvailablePanel) {
 					noVideosAvailablePanel.SetActive (true);
@@ -365,7 +365,7 @@ public class CollectCoins_Missions_Manager : MonoBehaviour {
 	/// Extra time is given only when the video was watched to the end. A skipped video changes
 	/// nothing.
 	/// </summary>
-	void MoreTimeVideoCompleteCash(bool completed){
+	void MoreTimeVideoComplete(bool completed){
 		if (completed) {
 			MoreTime ();
 		} 
