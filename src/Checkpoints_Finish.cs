@@ -27,8 +27,7 @@ public class Checkpoints_Finish : MonoBehaviour {
 			if (obj.gameObject.tag == "Player")
 			{
 				CheckPoints_Missions_Manager.Instance.ShowFinishMissionUI(checkpointMissionId);
-				AudioSource tickSound = GetComponent<AudioSource>();
-				tickSound.Play();
+				GetComponent<AudioSource>().Play();
 
 				isTriggered = true;
 
@@ -36,8 +35,7 @@ public class Checkpoints_Finish : MonoBehaviour {
 			else if (obj.gameObject.tag == "Vehicle" && obj.gameObject.transform.root.gameObject.GetComponent<AIVehicle>().vehicleStatus == VehicleStatus.Player) // we check first if it is a Vehicle and, if so, is the Player's one (not AI).
 			{
 				CheckPoints_Missions_Manager.Instance.ShowFinishMissionUI(checkpointMissionId);
-				AudioSource tickSound = GetComponent<AudioSource>();
-				tickSound.Play();
+				GetComponent<AudioSource>().Play();
 
 				isTriggered = true;
 			}

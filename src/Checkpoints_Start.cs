@@ -35,8 +35,7 @@ public class Checkpoints_Start : MonoBehaviour {
 				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.RemoveAllListeners();
 				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.AddListener(() => { CheckPoints_Missions_Manager.Instance.StartMission(checkpointMissionId); isTriggered = false; });
 
-				AudioSource tickSound = GetComponent<AudioSource>();
-				tickSound.Play();
+				GetComponent<AudioSource>().Play();
 
 				// Blocks repeat entries until the window is hidden on exit or the mission starts.
 				isTriggered = true;
@@ -48,8 +47,7 @@ public class Checkpoints_Start : MonoBehaviour {
 				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.RemoveAllListeners();
 				CheckPoints_Missions_Manager.Instance.startMissionButton.onClick.AddListener(() => { CheckPoints_Missions_Manager.Instance.StartMission(checkpointMissionId); isTriggered = false; });
 
-				AudioSource tickSound = GetComponent<AudioSource>();
-				tickSound.Play();
+				GetComponent<AudioSource>().Play();
 
 				isTriggered = true;
 			}

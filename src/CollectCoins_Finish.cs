@@ -27,8 +27,7 @@ public class CollectCoins_Finish : MonoBehaviour {
 			{
 				CollectCoins_Missions_Manager.Instance.ShowFinishMissionUI(missionID);
 
-				AudioSource tickSound = GetComponent<AudioSource>();
-				tickSound.Play();
+				GetComponent<AudioSource>().Play();
 
 				isTriggered = true;
 
@@ -37,8 +36,7 @@ public class CollectCoins_Finish : MonoBehaviour {
 			{
 				CollectCoins_Missions_Manager.Instance.ShowFinishMissionUI(missionID);
 
-				AudioSource tickSound = GetComponent<AudioSource>();
-				tickSound.Play();
+				GetComponent<AudioSource>().Play();
 
 				isTriggered = true;
 			}

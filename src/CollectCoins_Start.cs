@@ -40,8 +40,7 @@ public class CollectCoins_Start : MonoBehaviour {
 					isTriggered = false;
 				});
 
-				AudioSource sound = GetComponent <AudioSource> ();
-				sound.Play ();
+				GetComponent <AudioSource> ().Play ();
 
 				//restrict multiple triggering
 				isTriggered = true;
@@ -61,8 +60,7 @@ public class CollectCoins_Start : MonoBehaviour {
 						isTriggered = false;
 					});
 
-					AudioSource sound = GetComponent <AudioSource> ();
-					sound.Play ();
+					GetComponent <AudioSource> ().Play ();
 
 					//restrict multiple triggering
 					isTriggered = true;
