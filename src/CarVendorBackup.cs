@@ -111,6 +111,7 @@ public class CarVendorBackup : MonoBehaviour
 			// Writing 3 is what every later read of this key treats as bought.
 			PlayerPrefs.SetInt(showroomCarNumber, 3);	// BuyStatus = 3 ------- THIS IS THE "KEY" FOR ENABLING PERMANENTLY THE 3D MODEL CHANGE
 			buyButtonUI.SetActive(false);
+			priceCanvas.SetActive(false);	// a bought car shows no price, as in Start
 			showroomCar_Static.SetActive(false);
 			showroomCar_Dinamic.SetActive(true);
 		}

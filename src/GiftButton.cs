@@ -120,9 +120,12 @@ public class GiftButton : MonoBehaviour {
 
 	/// <summary>
 	/// Money is added before the SaveManager call, which is expected to persist it together with
-	/// the claimed flag.
+	/// the claimed flag. A second tap within the delay finds the flag set and pays nothing more.
 	/// </summary>
 	void YoutubeButtonClicked(){
+		if (SaveManager.Instance.state.youtubeButtonPressed == 3) {
+			return;
+		}
 		youtubeButton.SetActive (false);
 		youtubeButtonPressed.SetActive (true);
 		textSmallYT.text = "You have already claimed your reward";
@@ -132,6 +135,9 @@ public class GiftButton : MonoBehaviour {
 	}
 
 	void InstagramButtonClicked(){
+		if (SaveManager.Instance.state.instagramButtonPressed == 3) {
+			return;
+		}
 		instagramButton.SetActive (false);
 		instagramButtonPressed.SetActive (true);
 		textSmallINST.text = "You have already claimed your reward";
@@ -141,6 +147,9 @@ public class GiftButton : MonoBehaviour {
 	}
 
 	void FacebookButtonClicked(){
+		if (SaveManager.Instance.state.facebookButtonPressed == 3) {
+			return;
+		}
 		facebookButton.SetActive (false);
 		facebookButtonPressed.SetActive (true);
 		textSmallFB.text = "You have already claimed your reward";
@@ -150,6 +159,9 @@ public class GiftButton : MonoBehaviour {
 	}
 
 	void TwitterButtonClicked(){
+		if (SaveManager.Instance.state.twitterButtonPressed == 3) {
+			return;
+		}
 		twitterButton.SetActive (false);
 		twitterButtonPressed.SetActive (true);
 		textSmallTW.text = "You have already claimed your reward";
